@@ -70,19 +70,23 @@ namespace RegularToy
 
         private void FmMain_Closed(object sender, System.EventArgs e)
         {
-            // Options are saved before favorites, so if saving the options fails, the favorites
-            // are not saved either. Any exception is swallowed so the window can still close.
+            // The favorites are saved even if saving the options fails. An error is shown, and the
+            // window still closes.
             try
             {
                 //保存
-                SaveOptions();
-                Favorites.Instance.Save();
+                try
+                {
+                    SaveOptions();
+                }
+                finally
+                {
+                    Favorites.Instance.Save();
+                }
             }
-                // ReSharper disable EmptyGeneralCatchClause
-            catch
-                // ReSharper restore EmptyGeneralCatchClause
+            catch (Exception ex)
             {
-                //终止异常
+                MessageBox.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Stop);
             }
         }
 
@@ -357,8 +361,10 @@ namespace RegularToy
 
         private void MainForm_Resize(object sender, EventArgs e)
         {
-            // Every resize is recorded here, so SaveOptions writes the size the window last had.
-            Options.MainFormSize = Size;
+            // Only a normal window's size is recorded, so SaveOptions writes the size the window last
+            // had before it was minimized or maximized.
+            if (WindowState == FormWindowState.Normal)
+                Options.MainFormSize = Size;
         }
 
         #endregion
