@@ -38,7 +38,7 @@ namespace RegularToy
         //正则表达式设置
         private Options Options;
 
-        private FavoritesManage FavoritesFormForm; //收藏夹窗体
+        private FavoritesManage FavoritesForm; //收藏夹窗体
 
         #endregion
 
@@ -274,17 +274,17 @@ namespace RegularToy
         {
             // An open favorites window is brought to the front instead of being opened a second
             // time.
-            if (FavoritesFormForm != null && FavoritesFormForm.Visible)
+            if (FavoritesForm != null && FavoritesForm.Visible)
             {
-                FavoritesFormForm.Activate();
+                FavoritesForm.Activate();
             }
             else
             {
-                FavoritesFormForm = new FavoritesManage(); //分配内存
+                FavoritesForm = new FavoritesManage(); //分配内存
                 // Setting the owner keeps the favorites window above the main form and closes it
                 // along with the main form.
-                FavoritesFormForm.Owner = this;
-                FavoritesFormForm.Show();
+                FavoritesForm.Owner = this;
+                FavoritesForm.Show();
             }
         }
 
