@@ -398,7 +398,6 @@ namespace RegularToy
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();
-            var resources = new System.ComponentModel.ComponentResourceManager(typeof (MainForm));
             label1 = new System.Windows.Forms.Label();
             TxbRegular = new System.Windows.Forms.TextBox();
             TxbStr = new System.Windows.Forms.TextBox();
